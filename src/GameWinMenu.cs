@@ -67,11 +67,11 @@ public class GameWinMenu : MonoBehaviour
     public void OnNextLevel()
     {
         GameData.currentLevel++;
-        // Past the final level the choose screen is requested, but the loading screen below still
-        // starts as well.
+        // Past the final level only the choose screen is loaded.
         if (GameData.currentLevel > GameData.totalLevel)
         {
             GameData.LoadChooseLevel();
+            return;
         }
         GameData.InstantiateLoading();
         StartCoroutine(GameData.WaitAndLoadLevel(1.2f));

@@ -27,7 +27,7 @@ public class RandomSpline : MonoBehaviour {
 		getOffPathGameObject.transform.localPosition = myPos;
 		getOffPathGameObject.transform.localRotation = myRot;
 		
-		int splineStart = Random.Range(0, getOnSplines.Length-1);
+		int splineStart = Random.Range(0, getOnSplines.Length);
 		int tempIndex = 0;
 		for(int i=0; i<getOffSplines.Length; i++){
 			// Converts length into fraction per second; a 10-unit path at walkSpeed 2 takes 5 s,
