@@ -70,6 +70,7 @@ public class JobTests : GameTest
 		Assert.Equal("LoadScene", Scene);
 		Assert.Equal(400, Get<tk2dTiledSprite>("LoadingBar").dimensions.x);
 		Assert.Equal(1, Host.Find("LoadingCar").transform.localPosition.x, 3);
+		Assert.True(Get<tk2dTiledSprite>("Progress").dimensions.x > 0);
 		Run("wait 2.8");
 		Assert.True(GameMain.GetInstance() == null);
 		Run("wait 0.2");
@@ -173,7 +174,10 @@ public class JobTests : GameTest
 	public void PauseFreezesAndEachButtonLoadsItsScene()
 	{
 		Level();
+		DogControl dog = Get<DogControl>("Dog");
+		dog.SetWalkState();
 		Run("click Pause", "wait 1");
+		Assert.False(dog.inWalkState);
 		Assert.True(Host.Find("StopMenu").activeInHierarchy);
 		Assert.Equal("03:19", Get<tk2dTextMesh>("Time").text);
 		Run("click Continue", "wait 1");
@@ -215,7 +219,9 @@ public class JobTests : GameTest
 		Alight();
 		WaitFor(() => GameData.isWin);
 		Assert.True(Host.Find("Passager2").activeSelf);
-		Assert.Equal(new Vector3(5, 0, 161), Host.Find(Get<PassagerControl>("Passager1").getOffSpline.name).transform.GetChild(2).position);
+		PassagerControl first = Get<PassagerControl>("Passager1");
+		Assert.Equal(first.getOffSpline.GetPositionOnSpline(1), first.transform.position);
+		Assert.Equal(160, first.getOffSpline.transform.parent.position.z);
 		Assert.True(GameData.isWin);
 		Run("wait 2.5");
 		string printed = Printed();
