@@ -22,6 +22,8 @@ public class JobTests : GameTest
 		Assert.Equal("StartSurface", Scene);
 		Run("wait 0.02", "wait 0.02");
 		Assert.Equal("ChooseLevel", Scene);
+		Run("click Back", "wait 0.02");
+		Assert.Equal("StartSurface", Scene);
 	}
 
 	[Fact]
