@@ -68,7 +68,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	static class Physics
@@ -123,7 +122,7 @@ namespace UnityEngine
 			Rigidbody otherBody = other.attachedRigidbody;
 			object arg = other;
 			if (message == "OnCollisionEnter")
-				arg = new Collision { collider = other, gameObject = otherBody != null ? otherBody.gameObject : other.gameObject };
+				arg = new Collision { gameObject = otherBody != null ? otherBody.gameObject : other.gameObject };
 			Rigidbody body = self.attachedRigidbody;
 			Engine.Send(self.gameObject, message, arg);
 			if (body != null && body.gameObject != self.gameObject) Engine.Send(body.gameObject, message, arg);
