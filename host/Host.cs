@@ -62,8 +62,7 @@ public static class Host
 			case "load": Application.LoadLevel(w[1]); Engine.Frame(); break;
 			case "show": Show(string.Join(" ", w.Skip(1))); break;
 			case "prefs":
-				string file = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt";
-				if (File.Exists(file)) Console.Write(File.ReadAllText(file));
+				if (File.Exists(PlayerPrefs.FilePath)) Console.Write(File.ReadAllText(PlayerPrefs.FilePath));
 				break;
 			default: throw new ArgumentException("unknown command " + w[0]);
 		}
@@ -77,10 +76,10 @@ public static class Host
 	/// <summary>Any object of that name, active or not.</summary>
 	public static GameObject Find(string name)
 	{
-		GameObject go = Engine.objects.FindLast(o => o.name == name);
-		if (go == null) throw new ArgumentException("no object " + name);
-		return go;
+		return Named(name) ?? throw new ArgumentException("no object " + name);
 	}
+
+	static GameObject Named(string name) { return Engine.objects.FindLast(o => o.name == name); }
 
 	static void Press(string name, bool down)
 	{
@@ -96,7 +95,7 @@ public static class Host
 
 	static void Show(string name)
 	{
-		GameObject go = Engine.objects.FindLast(o => o.name == name);
+		GameObject go = Named(name);
 		if (go == null)
 		{
 			Type type = typeof(GameData).Assembly.GetType(name) ?? throw new ArgumentException("no object or class " + name);

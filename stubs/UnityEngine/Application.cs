@@ -113,7 +113,7 @@ namespace UnityEngine
 	/// <summary>Kept in a plain text file, one "key value" a line, named by PLAYERPREFS_FILE.</summary>
 	public static class PlayerPrefs
 	{
-		static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt"; } }
+		internal static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "PlayerPrefs.txt"; } }
 
 		static Dictionary<string, string> Read()
 		{
