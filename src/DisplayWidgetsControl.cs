@@ -8,7 +8,6 @@ public class DisplayWidgetsControl : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		PlayerPrefs.SetInt ("Display", -1);
 		if (PlayerPrefs.GetInt ("Display", -1) == 1) {
 			Destroy (gameObject);		
 		} else {

@@ -61,7 +61,7 @@ public class PanCtrl : MonoBehaviour {
 			for (int i = 0;i<Input.touchCount;i++)
 			{
 				Touch touch = Input.GetTouch(i);
-				if (touch.phase==TouchPhase.Ended && touch.fingerId==fId)
+				if ((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && touch.fingerId==fId)
 				{
 					isTouch=false;
 					sprite.color = new Color(1,1,1,0.6f);
@@ -83,11 +83,9 @@ public class PanCtrl : MonoBehaviour {
 			}
 			cPoint=cPoint-panCenter;
 			int my_offset = 0;
-			// Vector2.Angle is unsigned, so comparing the two arctangents supplies the direction
+			// Vector2.Angle is unsigned, so the sign of the cross product supplies the direction
 			// of turn.
-			float a = Mathf.Atan(cPoint.y/cPoint.x);
-			float b = Mathf.Atan(sPoint.y/sPoint.x);
-			if (a>b)
+			if (sPoint.x*cPoint.y - sPoint.y*cPoint.x > 0)
 			{
 				my_offset = 1;
 			}

@@ -82,7 +82,7 @@ public class StartSurfaceControl : MonoBehaviour {
 			GameData.isEnglisgVersion = true;
 		}
 		else{
-			GameData.isEnglisgVersion = true;
+			GameData.isEnglisgVersion = false;
 		}//判断游戏语言
 		// A default of 1 means full volume on first launch.
 		GameData.soundValue = PlayerPrefs.GetFloat("SoundValue", 1); //声音赋值

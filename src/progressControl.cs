@@ -27,7 +27,7 @@ public class progressControl : MonoBehaviour {
 		{
 			if (Time.frameCount%count==0)
 			{
-				currentPercent +=1;
+				currentPercent = Mathf.Min(currentPercent + 1, 100);
 				dimenstionsVector.x = (currentPercent / 100)*maxWidth;
 				progressSprite.dimensions = dimenstionsVector;
 			}

@@ -337,13 +337,16 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void TutorialTurnsToItsSecondPageThenGoes()
+	public void TutorialTurnsToItsSecondPageThenGoesForGood()
 	{
 		Level();
 		Run("mouse down 400 240", "wait 0.02");
 		Assert.Equal(0, Host.Find("TutorialPage1").transform.localScale.x);
 		Assert.Equal(1, Host.Find("TutorialPage2").transform.localScale.x);
 		Run("mouse down 400 240", "wait 0.02");
+		Assert.Null(GameObject.Find("Tutorial"));
+		Run("click Pause", "click StopRetry", "wait 4.3");
+		Assert.True(GameMain.GetInstance() != null);
 		Assert.Null(GameObject.Find("Tutorial"));
 	}
 

@@ -79,7 +79,7 @@ namespace UnityEngine
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
 		public static float Abs(float v) { return Math.Abs(v); }
-		public static float Atan(float v) { return (float)Math.Atan(v); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Ceil(float v) { return (float)Math.Ceiling(v); }
 		public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0, length); }
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Math.Abs(t - length); }
