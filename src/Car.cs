@@ -96,7 +96,7 @@ public class Car : MonoBehaviour {
 	//下一个乘客上车
 	public void NextPassagerGetOn(){
 		emptyBus = false;
-		// Parents the passenger's grandparent under the bus so it rides along; alighting detaches
+		// Puts the passenger's parent under the bus so it rides along; alighting detaches
 		// it again.
 		passagers[currentPassagerIndex].transform.parent.gameObject.transform.parent = gameObject.transform;
 
@@ -131,9 +131,9 @@ public class Car : MonoBehaviour {
 			GameData.isStop = true;
 			//全部下车 胜利
 			GameData.isWin = true;
-			GameObject Ext = GameObject.Find ("tk2dUIManager");
+			GameObject uiManager = GameObject.Find ("tk2dUIManager");
 			GameObject tempMenu  = (GameObject)Instantiate(Resources.Load("Prefab/WinMenu"));
-			tempMenu.transform.parent = Ext.transform;
+			tempMenu.transform.parent = uiManager.transform;
 		}
 	}
 }
