@@ -14,7 +14,7 @@ public class PanCtrl : MonoBehaviour {
 	public Camera UIcamera;
 	private bool isTouch=false;
 	private int fId;
-	private int fint=-1;
+	private int touchIndex=-1;
 	private Touch nowTouch;
 	private tk2dSprite sprite;
 
@@ -46,7 +46,7 @@ public class PanCtrl : MonoBehaviour {
 					sprite.color = new Color(1,1,1,1);
 					fId=touch.fingerId;
 					nowTouch=touch;
-					fint=i;
+					touchIndex=i;
 					cPoint.Set(nowTouch.position.x,nowTouch.position.y);
 					cPoint = cPoint-panCenter;
 					sPoint = cPoint;
@@ -82,18 +82,18 @@ public class PanCtrl : MonoBehaviour {
 				}
 			}
 			cPoint=cPoint-panCenter;
-			int my_offset = 0;
+			int direction = 0;
 			// Vector2.Angle is unsigned, so the sign of the cross product supplies the direction
 			// of turn.
 			if (sPoint.x*cPoint.y - sPoint.y*cPoint.x > 0)
 			{
-				my_offset = 1;
+				direction = 1;
 			}
 			else
 			{
-				my_offset = -1;
+				direction = -1;
 			}
-			nowAngle = my_offset * Vector2.Angle(cPoint,sPoint);
+			nowAngle = direction * Vector2.Angle(cPoint,sPoint);
 			angle+=nowAngle;
 			nowAngle=0;
 			// Each frame is measured from the previous frame's point, so the angle can build past
