@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class progressControl : MonoBehaviour {
 	public tk2dTiledSprite progressSprite;
-	private Vector2 dimenstionsVector;
+	private Vector2 dimensionsVector;
 	public float maxWidth;
 	public float currentPercent;
 	public int mytime=1;
@@ -10,7 +10,7 @@ public class progressControl : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		dimenstionsVector = progressSprite.dimensions;
+		dimensionsVector = progressSprite.dimensions;
 	}
 	
 	// Update is called once per frame
@@ -28,8 +28,8 @@ public class progressControl : MonoBehaviour {
 			if (Time.frameCount%count==0)
 			{
 				currentPercent = Mathf.Min(currentPercent + 1, 100);
-				dimenstionsVector.x = (currentPercent / 100)*maxWidth;
-				progressSprite.dimensions = dimenstionsVector;
+				dimensionsVector.x = (currentPercent / 100)*maxWidth;
+				progressSprite.dimensions = dimensionsVector;
 			}
 		}
 		else
