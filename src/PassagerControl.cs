@@ -30,7 +30,7 @@ public class PassagerControl : MonoBehaviour {
 		}
 		humanAnimator.speed = 1.5f;
 	}
-	public void InitSpine(Spline temGetOnSpline, float temGetOnSpeed, Spline temGetOffSpline, float temGetOffSpeed)
+	public void InitSpline(Spline temGetOnSpline, float temGetOnSpeed, Spline temGetOffSpline, float temGetOffSpeed)
 	{
 		getOnSpline = temGetOnSpline;
 		getOnSpeed = temGetOnSpeed;

@@ -41,7 +41,7 @@ public class RandomSpline : MonoBehaviour {
 			// Shifts path assignment by a random start; passagers and getOffSplines need at least
 			// as many entries as getOnSplines.
 			tempIndex = (i+splineStart)%getOnSplines.Length;
-			passagers[i].InitSpine(getOnSplines[tempIndex].spline, getOnSpeed[tempIndex], getOffSplines[tempIndex].spline, getOffSpeed[tempIndex]);
+			passagers[i].InitSpline(getOnSplines[tempIndex].spline, getOnSpeed[tempIndex], getOffSplines[tempIndex].spline, getOffSpeed[tempIndex]);
 		}
 	}
 	// Update is called once per frame
