@@ -30,7 +30,7 @@ public class DogControl : MonoBehaviour {
 				// The roll covers [-1, 1]: about 30% look right, 15% look left, 5% stand and 50%
 				// walk.
 				if(currentState <=-0.4f){
-				SetLookRighState();
+				SetLookRightState();
 				}else if(currentState <= -0.1f){
 				SetLookLeftState();
 				}else if(currentState >0){
@@ -72,7 +72,7 @@ public class DogControl : MonoBehaviour {
 			currentState = 0f;
 		dogAnimator.SetFloat("DogWalkState",currentState);
 	}
-	public void SetLookRighState(){
+	public void SetLookRightState(){
 		inWalkState = false;
 		dotSplineAnimator.inWalking = false;
 		
