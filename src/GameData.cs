@@ -23,8 +23,8 @@ public class GameData : MonoBehaviour {
     public static int winCopper = 5;
     public static int currentLevel = 1;
     public static int totalLevel = 20;
-    public static bool isDebugVersioin = false;
-    public static bool isEnglisgVersion = false;
+    public static bool isDebugVersion = false;
+    public static bool isEnglishVersion = false;
     void Start () {
 	    
 	}

@@ -41,7 +41,7 @@ public class GameMain : MonoBehaviour {
 
 	void Start () {
 	
-        if (GameData.isDebugVersioin && Application.platform == RuntimePlatform.WindowsEditor)
+        if (GameData.isDebugVersion && Application.platform == RuntimePlatform.WindowsEditor)
         {
             if (Application.loadedLevelName.Contains("Level"))
             {

@@ -146,7 +146,7 @@ public class GameWinMenu : MonoBehaviour
         {
             grade = 0;
         }
-        if (GameData.isDebugVersioin)
+        if (GameData.isDebugVersion)
         {
             // Default -1 means a first result, even zero stars, is always saved; later only better
             // grades overwrite.

@@ -17,7 +17,7 @@ public class LevelButtonControl : MonoBehaviour {
 		// The level number is whatever follows the first seven characters of the button's name, so
 		// every button name needs that prefix followed by digits.
 		level = System.Convert.ToInt32(button.name.Substring(7));
-		if(GameData.isDebugVersioin){
+		if(GameData.isDebugVersion){
 			// Debug builds keep grades under separate keys, so testing doesn't overwrite normal
 			// progress.
 			grade = PlayerPrefs.GetInt("DebugLevel"+level.ToString(), -1);
@@ -73,7 +73,7 @@ public class LevelButtonControl : MonoBehaviour {
 			break;
 		}
 		// Debug builds unlock every button whatever the grade.
-		if(GameData.isDebugVersioin){
+		if(GameData.isDebugVersion){
 			levelNum.renderer.enabled = true;
 			lockLevel.gameObject.transform.localScale = Vector3.zero;
 			button.enabled = true;

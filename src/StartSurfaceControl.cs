@@ -79,10 +79,10 @@ public class StartSurfaceControl : MonoBehaviour {
 			GameData.isPC = false;
 		}
 		if(Application.systemLanguage == SystemLanguage.English){
-			GameData.isEnglisgVersion = true;
+			GameData.isEnglishVersion = true;
 		}
 		else{
-			GameData.isEnglisgVersion = false;
+			GameData.isEnglishVersion = false;
 		}//判断游戏语言
 		// A default of 1 means full volume on first launch.
 		GameData.soundValue = PlayerPrefs.GetFloat("SoundValue", 1); //声音赋值
