@@ -138,7 +138,7 @@ public class GameMain : MonoBehaviour {
         }
     }
 
-    void OnGasDown(tk2dButton soure)
+    void OnGasDown(tk2dButton source)
     {
         gasButton.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
         int direct = 1;
@@ -157,14 +157,14 @@ public class GameMain : MonoBehaviour {
         }
     }
 
-    void OnGasUp(tk2dButton soure)
+    void OnGasUp(tk2dButton source)
     {
         gasButton.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0.6f);
         carTarget.wfr.motorTorque = 0;
         carTarget.wfl.motorTorque = 0;
     }
 
-    void OnBreakDown(tk2dButton soure)
+    void OnBreakDown(tk2dButton source)
     {
         // A brake torque of exactly 100 is also the signal Update uses to light both brake lights,
         // so the two values must stay equal.
@@ -172,7 +172,7 @@ public class GameMain : MonoBehaviour {
         breakeButton.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
     }
 
-    void OnBreakUp(tk2dButton soure)
+    void OnBreakUp(tk2dButton source)
     {
         carTarget.nowCarBreakToque = carTarget.carBreakToque;
         breakeButton.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0.6f);
@@ -192,7 +192,7 @@ public class GameMain : MonoBehaviour {
             // The timer can run below zero; the display clamps at 00:00 and GameOverMenu ends the
             // level once it reaches zero.
             GameData.gameTime -= Time.deltaTime;
-            int t = (int)(GameData.gameTime);
+            int t = (int)GameData.gameTime;
             if (t < 0)
                 t = 0;
             // For example, 135 seconds shows as "02:15".
