@@ -19,7 +19,7 @@ public class ArrowControl : MonoBehaviour {
 			instance = this;
 		}
 		moveMaterial = true;
-		materialOffset= new Vector2 (0f,0f);
+		materialOffset= Vector2.zero;
 		renderer.material.mainTextureOffset = materialOffset;
 	}
 

@@ -13,8 +13,8 @@ public class BigBenControl: MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		minuteHandRotation = new Vector3(0,0,0);
-		hourHandRotation = new Vector3(0,0,0);
+		minuteHandRotation = Vector3.zero;
+		hourHandRotation = Vector3.zero;
 		playSound = true;
 		//音乐
 		sound.mute = ! GameData.isOnSound;

@@ -20,7 +20,7 @@ public class FlashControl : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		darkColor = new Color (1f, 1f, 1f, 0.6f);
-		lightColor = new Color (1f, 1f, 1f, 1f);
+		lightColor = Color.white;
 		StopFlash ();//颜色的执行函数
 	}
 	

@@ -140,7 +140,7 @@ public class GameMain : MonoBehaviour {
 
     void OnGasDown(tk2dButton source)
     {
-        gasButton.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
+        gasButton.GetComponent<tk2dSprite>().color = Color.white;
         int direct = 1;
         // With the toggle off the car drives in reverse at the same torque.
         if (TierodButton.IsOn == false)
@@ -169,7 +169,7 @@ public class GameMain : MonoBehaviour {
         // A brake torque of exactly 100 is also the signal Update uses to light both brake lights,
         // so the two values must stay equal.
         carTarget.nowCarBreakToque = 100;
-        breakeButton.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
+        breakeButton.GetComponent<tk2dSprite>().color = Color.white;
     }
 
     void OnBreakUp(tk2dButton source)

@@ -43,7 +43,7 @@ public class PanCtrl : MonoBehaviour {
 				if (hit==true&&touch.phase==TouchPhase.Began)
 				{
 					isTouch=true;
-					sprite.color = new Color(1,1,1,1);
+					sprite.color = Color.white;
 					fId=touch.fingerId;
 					nowTouch=touch;
 					touchIndex=i;

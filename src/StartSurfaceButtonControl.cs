@@ -18,8 +18,8 @@ public class StartSurfaceButtonControl : MonoBehaviour {
 	public void HidePic()
 	{
 		animator.GetComponent<tk2dSpriteAnimator>().Stop();
-		t_Pic.transform.localScale = new Vector3(0,0,0);
-		t_txt.transform.localScale = new Vector3(0,0,0);
+		t_Pic.transform.localScale = Vector3.zero;
+		t_txt.transform.localScale = Vector3.zero;
 	}
 	
 	/// <summary>
@@ -40,12 +40,12 @@ public class StartSurfaceButtonControl : MonoBehaviour {
 	IEnumerator ShowPic(float sec)
 	{
 		yield return new WaitForSeconds(sec*0.5f); //keep the animation to 0.5s
-		t_txt.transform.localScale = new Vector3(1,1,1);
+		t_txt.transform.localScale = Vector3.one;
 		// The text starts 0.08 higher and slides down into place over sec.
 		iTween.MoveFrom(t_txt.gameObject, new Vector3(t_txt.transform.position.x, t_txt.transform.position.y + 0.08f, t_txt.transform.position.z), sec); 
 		
-		t_Pic.transform.localScale = new Vector3(1,1,1);
-		iTween.ScaleFrom(t_Pic.gameObject, new Vector3(0,0,0), sec);
+		t_Pic.transform.localScale = Vector3.one;
+		iTween.ScaleFrom(t_Pic.gameObject, Vector3.zero, sec);
 	}
 	
 }

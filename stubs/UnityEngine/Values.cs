@@ -7,6 +7,7 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public void Set(float newX, float newY) { x = newX; y = newY; }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 		public static float Angle(Vector2 from, Vector2 to)
@@ -59,6 +60,7 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public override string ToString() { return string.Format("RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a); }
 	}
 
