@@ -59,11 +59,18 @@ public class Spline : MonoBehaviour
 	public float GetClosestPointParam(Vector3 point, int iterations, float start, float end, float step)
 	{
 		float best = start;
+		float bestDistance = Vector3.Distance(GetPositionOnSpline(best), point);
 		for (int i = 0; i < iterations; i++)
 		{
 			for (float param = start; param <= end + step / 2; param += step)
-				if (Vector3.Distance(GetPositionOnSpline(param), point) < Vector3.Distance(GetPositionOnSpline(best), point))
+			{
+				float distance = Vector3.Distance(GetPositionOnSpline(param), point);
+				if (distance < bestDistance)
+				{
 					best = param;
+					bestDistance = distance;
+				}
+			}
 			start = Mathf.Clamp01(best - step);
 			end = Mathf.Clamp01(best + step);
 			step /= 10;
